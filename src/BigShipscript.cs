@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class BigShipscript : MonoBehaviour
+{
+    public Transform point;
+    public GameObject playerCamera;
+    public GameObject BigShipCamera;
+    /// <summary>
+    /// Static, so every instance shares it. Awake resets it to false, and once it is true the ship
+    /// stops steering and the horn stays off.
+    /// </summary>
+    public static bool Istriggr;
+    public AudioSource horn;
+    float sp = 6;
+    private void Awake()
+    {
+        
+        if (gameObject.GetComponent<BoxCollider>() == null)
+        {
+            BoxCollider Collider = gameObject.GetComponentInChildren<BoxCollider>();
+           
+        }
+        ContainerGenrateScript.loadContainer = true;
+        // Overrides any inspector-assigned AudioSource with the one on this object.
+        horn=GetComponent<AudioSource>();
+        Istriggr = false;
+    }
+    private void Update()
+    {
+        if (Istriggr==false)
+        {
+            lookatpoint();
+            horn.enabled = true;
+        }
+        else
+        {
+            horn.enabled = false;
+        }
+        
+    }
+    public void lookatpoint( )
+    {
+        transform.LookAt(point);
+        // After LookAt, local z points at the target. With sp 6, each second moves 6 units toward
+        // it and 6 sideways.
+        gameObject.transform.Translate(new Vector3(sp * Time.deltaTime, 0, sp * Time.deltaTime));
+    }
+    private void OnTriggerEnter(Collider coll)
+    {
+        Debug.Log("Biggggggggggggggggg Ship trigger"+coll.gameObject.tag);
+        if (coll.gameObject.tag == "point")
+        {
+            Istriggr = true;
+            GameplayManager.Instance.reduceTime();
+            Debug.Log("Biggggggggggggggggg Ship trigger" + coll.gameObject.tag);
+            BigShipCamera.SetActive(false);
+            playerCamera.SetActive(true);
+            GameplayManager.Instance.CurrentStates =GameplayManager.MainState. GamePlay;
+            coll.gameObject.transform.position = point.transform.position;
+            if (coll.gameObject.tag=="Player")
+            {
+                coll.gameObject.GetComponent<Rigidbody>().useGravity = true;
+                coll.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(0, -1, 0));
+            }
+            
+        }
+    }
+
+}
