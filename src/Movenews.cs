@@ -17,7 +17,7 @@ public class Movenews : MonoBehaviour {
 	{
 
 		// This must match an Input Manager axis name exactly, or GetAxis throws.
-		float speed = Input.GetAxis("Horizentol");
+		float speed = Input.GetAxis("Horizontal");
 		anim.SetFloat("speed",speed);
 
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ContainerGenrateScript : MonoBehaviour
+{
+    public static bool loadContainer;
+}

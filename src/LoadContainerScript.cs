@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoadContainerScript : MonoBehaviour
+{
+    public static bool un_load;
+}
