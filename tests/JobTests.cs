@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -172,7 +171,7 @@ public class JobTests
         Assert.Equal(1, Count("PlayOneShot GoodsLoadSound"));
         Assert.True(Shown("PlayerGoods") && !Shown("ShipGoods"));
         Level.Click("DestroyBigShipContainer", "Wall", "Obstacle");
-        Assert.False(Host.objects.Any(o => o.name == "Wall" || o.name == "Obstacle"));
+        Assert.True(GameObject.Find("Wall") == null && GameObject.Find("Obstacle") == null);
     }
 
     [Fact]
