@@ -57,12 +57,11 @@ public class BigShipscript : MonoBehaviour
             playerCamera.SetActive(true);
             GameplayManager.Instance.CurrentStates =GameplayManager.MainState. GamePlay;
             coll.gameObject.transform.position = point.transform.position;
-            if (coll.gameObject.tag=="Player")
-            {
-                coll.gameObject.GetComponent<Rigidbody>().useGravity = true;
-                coll.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(0, -1, 0));
-            }
-            
+        }
+        if (coll.gameObject.tag=="Player")
+        {
+            coll.gameObject.GetComponent<Rigidbody>().useGravity = true;
+            coll.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(0, -1, 0));
         }
     }
 
