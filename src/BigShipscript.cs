@@ -11,13 +11,13 @@ public class BigShipscript : MonoBehaviour
     /// </summary>
     public static bool Istriggr;
     public AudioSource horn;
-    float sp = 6;
+    float speed = 6;
     private void Awake()
     {
         
         if (gameObject.GetComponent<BoxCollider>() == null)
         {
-            BoxCollider Collider = gameObject.GetComponentInChildren<BoxCollider>();
+            gameObject.GetComponentInChildren<BoxCollider>();
            
         }
         ContainerGenrateScript.loadContainer = true;
@@ -41,9 +41,9 @@ public class BigShipscript : MonoBehaviour
     public void lookatpoint( )
     {
         transform.LookAt(point);
-        // After LookAt, local z points at the target. With sp 6, each second moves 6 units toward
+        // After LookAt, local z points at the target. With speed 6, each second moves 6 units toward
         // it and 6 sideways.
-        gameObject.transform.Translate(new Vector3(sp * Time.deltaTime, 0, sp * Time.deltaTime));
+        gameObject.transform.Translate(new Vector3(speed * Time.deltaTime, 0, speed * Time.deltaTime));
     }
     private void OnTriggerEnter(Collider coll)
     {
