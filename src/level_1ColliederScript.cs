@@ -7,10 +7,10 @@ public class level_1ColliederScript : MonoBehaviour {
     private GameObject[] load6;
 
     public GameObject PlayerGoods;
-	private bool  Collided;
+	private bool  logCollisions;
 	// Use this for initialization
 	void Start () {
-		Collided = true;
+		logCollisions = true;
 	
 	}
 	
@@ -22,14 +22,14 @@ public class level_1ColliederScript : MonoBehaviour {
 	}
     void OnCollisionEnter(Collision coll)
     {
-		if(Collided){
+		if(logCollisions){
 		    Debug.Log("Collision Occured "+coll.gameObject.tag);
 		}
         if(coll.gameObject.tag.Contains("Player"))
         {
             PlayerGoods.SetActive(false);
-			// Collided only gates the log above. It turns false after the first player hit.
-			Collided =false;
+			// logCollisions only gates the log above. It turns false after the first player hit.
+			logCollisions =false;
 			// Unlocks the next level by build index, e.g. in scene 2 the key "Level_3" becomes 1.
 			PlayerPrefs.SetInt("Level_"+(Application.loadedLevel+1),1);
 			PlayerPrefs.Save();
